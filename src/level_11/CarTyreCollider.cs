@@ -1,0 +1,76 @@
+using UnityEngine;
+using DG.Tweening;
+using com.ootii.Cameras;
+
+namespace level_11
+{
+	public class ForkHand : MonoBehaviour {
+		public Transform pos;
+		public string pickable = "Pickable";
+
+		void OnTriggerEnter(Collider other)
+		{
+			if (other.CompareTag (pickable)) {
+				// The object is parented beside pos and eased into pos's local pose over 1 second.
+				other.transform.SetParent (pos.parent);
+				other.transform.DOLocalMove (pos.localPosition, 1);
+				other.transform.DOLocalRotate (pos.localEulerAngles, 1);
+				// The tag is kept, so each new entry calls Picked again.
+				Level11.instance.Picked ();
+			}
+		}
+	}
+
+	public class Level11 : MonoBehaviour {
+		public static Level11 instance;
+		public string[] Missions;
+		public CameraController camera1;
+		public Transform cam_path;
+		public GameObject Vehicle;
+		public GameObject Controls;
+		public GameObject ForkLifterControls;
+		public float anlge;
+		public RectTransform progressbar;
+		public GameObject pointer1;
+		public GameObject arrows;
+		string pickedstone;
+		bool one = false, two = false;
+
+		void Start()
+		{
+			instance = this;
+			MissionStatement.instance.btnOpenBriefingDontAutoclose (Missions [0]);
+			// Controls wait 10 seconds after the briefing.
+			Invoke("LateStart",10);
+		}
+
+		public void LateStart()
+		{
+			CarControls.instance.GetVehicles ();
+
+			camera1.Anchor = Vehicle.transform;
+			GameManager.instance.prog_size = 2f;
+			Controls.SetActive (true);
+			progressbar.DOAnchorPosY (-50, 1);
+		}
+
+		public void Picked()
+		{
+			MissionStatement.instance.btnOpenBriefingDontAutoclose (Missions [1]);
+			pointer1.SetActive (false);
+			arrows.SetActive (true);
+			GameManager.instance.Percentage ();
+		}
+
+		void OnTriggerEnter(Collider other)
+		{
+			// Arrival takes control away from both the UI and the car controller.
+			if (other.CompareTag ("Player")) {
+				GameManager.instance.Percentage ();
+				Controls.SetActive (false);
+				Vehicle.GetComponent<RCC_CarControllerV3> ().canControl = false;
+				arrows.SetActive (false);
+			}
+		}
+	}
+}

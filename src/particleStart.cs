@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class particleStart : MonoBehaviour {
+	public ParticleSystem part;
+	void OnTriggerEnter(Collider other) {
+	}
+}
