@@ -13,7 +13,7 @@ public class Hand : MonoBehaviour
         {
             Transform trgt = other.transform;
             trgt.SetParent(transform);
-            trgt.DOLocalMove(pos.localPosition, .25f);
+            trgt.DOLocalMove(this.pos.localPosition, .25f);
             // Retagging to Picked means the same object will not be grabbed again by this hand.
             trgt.tag = "Picked";
             // This local pos hides the pos field; the arrow goes 3 units above the drop point.
