@@ -25,9 +25,10 @@ public static class Commands
         if (w.Length > 2 && (w[0] == "show" || w[0] == "click"))
             w = new[] { w[0], string.Join(" ", w, 1, w.Length - 1) };
         GameObject g = w.Length > 1 ? Host.Find(w[1]) : null;
-        if (w.Length > 1 && w[0] != "wait" && w[0] != "nofill" && g == null)
+        string missing = w.Skip(1).Take(w[0] == "enter" || w[0] == "hit" || w[0] == "drag" ? 2 : 1).FirstOrDefault(n => Host.Find(n) == null);
+        if (missing != null && w[0] != "wait" && w[0] != "nofill" && w[0] != "axis")
         {
-            Console.WriteLine("no object " + w[1]);
+            Console.WriteLine("no object " + missing);
             return;
         }
         switch (w[0])
