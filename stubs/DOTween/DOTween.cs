@@ -153,29 +153,17 @@ namespace DG.Tweening
             return Tween.Make(t, duration, () => s = t.localPosition, p => t.localPosition = Vector3.Lerp(s, end, p), () => t.localPosition = end);
         }
 
-        public static Tween DOLocalMoveX(this Transform t, float end, float duration)
+        /// <summary>Tweens one axis (0 x, 1 y, 2 z) of a vector property and leaves the others as they are.</summary>
+        static Tween Axis(Transform t, int axis, float end, float duration, System.Func<Vector3> get, System.Action<Vector3> set)
         {
             float s = 0;
-            return Tween.Make(t, duration, () => s = t.localPosition.x,
-                p => { Vector3 v = t.localPosition; v.x = L(s, end, p); t.localPosition = v; },
-                () => { Vector3 v = t.localPosition; v.x = end; t.localPosition = v; });
+            System.Action<float> to = f => { Vector3 v = get(); if (axis == 0) v.x = f; else if (axis == 1) v.y = f; else v.z = f; set(v); };
+            return Tween.Make(t, duration, () => { Vector3 v = get(); s = axis == 0 ? v.x : axis == 1 ? v.y : v.z; }, p => to(L(s, end, p)), () => to(end));
         }
 
-        public static Tween DOLocalMoveY(this Transform t, float end, float duration)
-        {
-            float s = 0;
-            return Tween.Make(t, duration, () => s = t.localPosition.y,
-                p => { Vector3 v = t.localPosition; v.y = L(s, end, p); t.localPosition = v; },
-                () => { Vector3 v = t.localPosition; v.y = end; t.localPosition = v; });
-        }
-
-        public static Tween DOLocalMoveZ(this Transform t, float end, float duration)
-        {
-            float s = 0;
-            return Tween.Make(t, duration, () => s = t.localPosition.z,
-                p => { Vector3 v = t.localPosition; v.z = L(s, end, p); t.localPosition = v; },
-                () => { Vector3 v = t.localPosition; v.z = end; t.localPosition = v; });
-        }
+        public static Tween DOLocalMoveX(this Transform t, float end, float duration) { return Axis(t, 0, end, duration, () => t.localPosition, v => t.localPosition = v); }
+        public static Tween DOLocalMoveY(this Transform t, float end, float duration) { return Axis(t, 1, end, duration, () => t.localPosition, v => t.localPosition = v); }
+        public static Tween DOLocalMoveZ(this Transform t, float end, float duration) { return Axis(t, 2, end, duration, () => t.localPosition, v => t.localPosition = v); }
 
         public static Tween DORotate(this Transform t, Vector3 end, float duration)
         {
@@ -205,21 +193,8 @@ namespace DG.Tweening
             return Tween.Make(t, duration, () => s = t.localScale, p => t.localScale = Vector3.Lerp(s, end, p), () => t.localScale = end);
         }
 
-        public static Tween DOScaleX(this Transform t, float end, float duration)
-        {
-            float s = 0;
-            return Tween.Make(t, duration, () => s = t.localScale.x,
-                p => { Vector3 v = t.localScale; v.x = L(s, end, p); t.localScale = v; },
-                () => { Vector3 v = t.localScale; v.x = end; t.localScale = v; });
-        }
-
-        public static Tween DOScaleY(this Transform t, float end, float duration)
-        {
-            float s = 0;
-            return Tween.Make(t, duration, () => s = t.localScale.y,
-                p => { Vector3 v = t.localScale; v.y = L(s, end, p); t.localScale = v; },
-                () => { Vector3 v = t.localScale; v.y = end; t.localScale = v; });
-        }
+        public static Tween DOScaleX(this Transform t, float end, float duration) { return Axis(t, 0, end, duration, () => t.localScale, v => t.localScale = v); }
+        public static Tween DOScaleY(this Transform t, float end, float duration) { return Axis(t, 1, end, duration, () => t.localScale, v => t.localScale = v); }
 
         public static Tween DOPath(this Transform t, Vector3[] path, float duration, PathType pathType = PathType.Linear,
             PathMode pathMode = PathMode.Full3D, int resolution = 10, Color? gizmoColor = null)
