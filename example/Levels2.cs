@@ -10,7 +10,7 @@ public static partial class Levels
     {
         Level_9.Level9 level = Build.Obj("L9.Level", root).AddComponent<Level_9.Level9>();
         level.Missions = new[] { "Lift each load with the crane hook and drop it on its marked spot." };
-        level.Controls = Controls2("L9.Controls", root);
+        level.Controls = Controls("L9", root);
         level.hook = Hook2("L9.Hook", Build.Obj("L9.Crane", root, 0, 12, 0).transform, level.Controls, "Pickable");
         level.hook._OnAttach.AddListener(level.onPick);
         level.pickables = new Transform[2];
@@ -67,7 +67,7 @@ public static partial class Levels
     {
         level_10.Level10 level = Build.Obj("L10.Level", root).AddComponent<level_10.Level10>();
         level.Missions = new[] { "Drive the truck to the launch pad." };
-        level.Controls = Controls2("L10.Controls", root);
+        level.Controls = Controls("L10", root);
         level.camera = Camera2("L10.Camera", root, Car2("L10.Truck", root, "Player", 0, 0, true).transform);
         level._rocketpad = Build.Obj("L10.EmptyPad", root, 0, 0, 100);
         Build.Trigger("L10.Pad", level._rocketpad.transform).AddComponent<level_10.DropArea>();
@@ -91,7 +91,7 @@ public static partial class Levels
     {
         level_11.Level11 level = Build.Trigger("L11.Warehouse", root, 0, 0, 80).AddComponent<level_11.Level11>();
         level.Missions = new[] { "Drive the forklift to the pallet and pick it up.", "Bring the pallet into the warehouse." };
-        level.Controls = Controls2("L11.Controls", root);
+        level.Controls = Controls("L11", root);
         level.Vehicle = Fork2("L11", root);
         level.camera1 = Camera2("L11.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
@@ -106,7 +106,7 @@ public static partial class Levels
         level_12.Level12 level = Build.Obj("L12.Site", root, 0, 0, 60).AddComponent<level_12.Level12>();
         level.gameObject.AddComponent<SphereCollider>().isTrigger = true;
         level.Missions = new[] { "Drive the forklift to the site.", "Pick up the bridge planks.", "Bring the planks to the river bank." };
-        level.Controls = Controls2("L12.Controls", root);
+        level.Controls = Controls("L12", root);
         level.Vehicle = Fork2("L12", root);
         level.cam = Camera2("L12.Camera", root, null);
         level.cam.Motors.Add(new OrbitFollowMotor());
@@ -131,8 +131,8 @@ public static partial class Levels
     {
         Level_13.Level13 level = Build.Trigger("L13.UnloadArea", root, 0, 0, 140).AddComponent<Level_13.Level13>();
         level.Missions = new[] { "Load the pillars on the truck with the crane, drive them over and unload them with the second crane." };
-        level.Controls = Controls2("L13.Controls", root);
-        level.MCraneControls = Controls2("L13.CraneControls", root);
+        level.Controls = Controls("L13", root);
+        level.MCraneControls = Controls("L13.Crane", root);
         level.camera1 = Camera2("L13.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
         string[] axes = CraneAxes2("L13", level.MCraneControls);
@@ -162,7 +162,7 @@ public static partial class Levels
     {
         Level14.Level14 level = Build.Trigger("L14.Site", root, 0, 0, 30).AddComponent<Level14.Level14>();
         level.Missions = new[] { "Bring the base plates and boundaries to the site with the crane." };
-        level.Controls = Controls2("L14.Controls", root);
+        level.Controls = Controls("L14", root);
         level.MCrane1 = Crane2("L14.Crane", root, 0, level.Controls, CraneAxes2("L14", level.Controls));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
         level.camera1 = Camera2("L14.Camera", root, null);
@@ -181,7 +181,7 @@ public static partial class Levels
     {
         level_15.Level15 level = Build.Trigger("L15.Site", root, 0, 0, 30).AddComponent<level_15.Level15>();
         level.Missions = new[] { "Bring the walls and roof to the site with the crane." };
-        level.Controls = Controls2("L15.Controls", root);
+        level.Controls = Controls("L15", root);
         level.MCrane1 = Crane2("L15.Crane", root, 0, level.Controls, CraneAxes2("L15", level.Controls));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
         level.camera1 = Camera2("L15.Camera", root, null);
@@ -194,14 +194,6 @@ public static partial class Levels
         level.pos = Build.Obj("L15.LoadPos", house, -5).transform;
         level.wallspos = Build.Points("L15.WallSlot", house, 4);
         level.roofpos = Build.Points("L15.RoofSlot", house, 2, 0, 3);
-    }
-
-    /// <summary>A level's control panel, off until the level turns it on, and off again at completion.</summary>
-    static GameObject Controls2(string name, Transform root)
-    {
-        GameObject controls = Build.UI(name, root, false);
-        Scenes.Controls.Add(controls);
-        return controls;
     }
 
     /// <summary>An on-screen control in the panel, named as the input axis it sets.</summary>
