@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 using com.ootii.Cameras;
 
 /// <summary>Levels 9 to 15 of GamePlay, each under its root L&lt;N&gt;.</summary>
@@ -37,9 +36,9 @@ public static partial class Levels
         arm.audBody = arm.gameObject.AddComponent<AudioSource>();
         arm.point = Build.Obj("L9.Arm.Point", arm.transform, 0, 2).transform;
         arm.hand = Build.Obj("L9.Arm.Hand", arm.transform, 0, 2).transform;
-        arm.updown = Axis2("L9.ArmUpDown", level.Controls);
-        arm.leftright = Axis2("L9.ArmLeftRight", level.Controls);
-        arm.forback = Axis2("L9.ArmForwardBack", level.Controls);
+        arm.updown = "L9.ArmUpDown";
+        arm.leftright = "L9.ArmLeftRight";
+        arm.forback = "L9.ArmForwardBack";
         arm.Up = 4;
         arm.Down = 0;
         arm.Left = arm.Front = 2;
@@ -135,7 +134,7 @@ public static partial class Levels
         level.MCraneControls = Controls("L13.Crane", root);
         level.camera1 = Camera2("L13.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
-        string[] axes = CraneAxes2("L13", level.MCraneControls);
+        string[] axes = CraneAxes2("L13");
         level.MCrane1 = Crane2("L13.Crane1", root, 0, level.MCraneControls, axes);
         level.MCrane2 = Crane2("L13.Crane2", root, 150, level.MCraneControls, axes);
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
@@ -163,7 +162,7 @@ public static partial class Levels
         Level14.Level14 level = Build.Trigger("L14.Site", root, 0, 0, 30).AddComponent<Level14.Level14>();
         level.Missions = new[] { "Bring the base plates and boundaries to the site with the crane." };
         level.Controls = Controls("L14", root);
-        level.MCrane1 = Crane2("L14.Crane", root, 0, level.Controls, CraneAxes2("L14", level.Controls));
+        level.MCrane1 = Crane2("L14.Crane", root, 0, level.Controls, CraneAxes2("L14"));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
         level.camera1 = Camera2("L14.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
@@ -182,7 +181,7 @@ public static partial class Levels
         level_15.Level15 level = Build.Trigger("L15.Site", root, 0, 0, 30).AddComponent<level_15.Level15>();
         level.Missions = new[] { "Bring the walls and roof to the site with the crane." };
         level.Controls = Controls("L15", root);
-        level.MCrane1 = Crane2("L15.Crane", root, 0, level.Controls, CraneAxes2("L15", level.Controls));
+        level.MCrane1 = Crane2("L15.Crane", root, 0, level.Controls, CraneAxes2("L15"));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
         level.camera1 = Camera2("L15.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
@@ -194,13 +193,6 @@ public static partial class Levels
         level.pos = Build.Obj("L15.LoadPos", house, -5).transform;
         level.wallspos = Build.Points("L15.WallSlot", house, 4);
         level.roofpos = Build.Points("L15.RoofSlot", house, 2, 0, 3);
-    }
-
-    /// <summary>An on-screen control in the panel, named as the input axis it sets.</summary>
-    static string Axis2(string name, GameObject controls)
-    {
-        Build.UI(name, controls.transform).AddComponent<Image>();
-        return name;
     }
 
     static CameraController Camera2(string name, Transform root, Transform anchor)
@@ -243,10 +235,10 @@ public static partial class Levels
         return hook;
     }
 
-    /// <summary>The on-screen crane controls: body yaw, boom pitch, telescopic arm, rope.</summary>
-    static string[] CraneAxes2(string prefix, GameObject controls)
+    /// <summary>The input axes of the crane controls: body yaw, boom pitch, telescopic arm, rope.</summary>
+    static string[] CraneAxes2(string prefix)
     {
-        return new[] { Axis2(prefix + ".CraneBody", controls), Axis2(prefix + ".CraneBoom", controls), Axis2(prefix + ".CraneArm", controls), Axis2(prefix + ".CraneRope", controls) };
+        return new[] { prefix + ".CraneBody", prefix + ".CraneBoom", prefix + ".CraneArm", prefix + ".CraneRope" };
     }
 
     /// <summary>A mobile crane vehicle (body, boom, two telescopic arms, rope) on those axes, holding a hook; returns the hook.</summary>

@@ -18,11 +18,8 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize MediumRectangle = new AdSize("MediumRectangle");
         public static readonly AdSize SmartBanner = new AdSize("SmartBanner");
 
-        public readonly string Name;
-
         private AdSize(string name)
         {
-            Name = name;
         }
     }
 
