@@ -38,6 +38,7 @@ public static partial class Levels
         cran.body = body;
         cran.cranRod = rod;
         cran.rope = rope;
+        cran.controls = controls;
         cran.position = Build.Obj(p + ".TrolleyEnd", rod.transform, 0, 8).transform;
         cran.minBody = -90;
         cran.maxBody = 90;

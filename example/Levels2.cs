@@ -268,7 +268,7 @@ public static partial class Levels
         crane.minArmEx = 0;
         crane.armspeed = new Vector3(0, 0, 0.05f);
         crane.RopeExtensionSpeed = 2;
-        crane.RopeShortenSpeed = 1;
+        crane.RopeShortenSpeed = 2;
         AttachOnCollision_QR2 hook = Hook2(name + ".Hook", crane.rope.transform, controls, "Pickable");
         crane.position = hook.transform;
         return hook;

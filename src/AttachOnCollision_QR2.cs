@@ -86,7 +86,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 			picked.AddComponent<Rigidbody>();
 			picked.GetComponent<Rigidbody>().mass=mass;
 			picked.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-			ropend.GetComponent<Rigidbody>().mass=ropemass;
+			if(ropend) ropend.GetComponent<Rigidbody>().mass=ropemass;
 			
 			
 		}
@@ -96,10 +96,15 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 			picked.AddComponent<Rigidbody>();
 			picked.GetComponent<Rigidbody>().mass=mass;
 			picked.GetComponent<Rigidbody>().interpolation = RigidbodyInterpolation.Interpolate;
-			ropend.GetComponent<Rigidbody>().mass=ropemass;
+			if(ropend) ropend.GetComponent<Rigidbody>().mass=ropemass;
 		}
 		
-		picked.GetComponent<BoxCollider>().isTrigger = false;
+		foreach (BoxCollider b in picked.GetComponents<BoxCollider>())
+		{
+			b.isTrigger = false;
+		}
+		if (change_layer)
+			picked.layer = LayerMask.NameToLayer(layer);
 
 		lastobject=picked;
 		

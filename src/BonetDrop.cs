@@ -10,7 +10,7 @@ public class BonetDrop : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.name == name_to_compare)
+        if (other.name == name_to_compare && GetComponent<MeshRenderer>().enabled)
         {
             // The part is released from the rope first, then eased over 0.5 seconds from 0.2 above
             // its current height to this slot.
@@ -23,7 +23,8 @@ public class BonetDrop : MonoBehaviour
             other.transform.DOPath(path, 0.5f, PathType.CatmullRom).OnComplete(() =>
             {
             });
-            // Only the renderer is hidden, so this trigger stays active.
+            // Only the renderer is hidden: this trigger stays active, but a filled slot takes no
+            // more entries.
             GetComponent<MeshRenderer>().enabled = false;
         }
     }

@@ -10,7 +10,7 @@ public class EngineDrop : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.name == name_to_compare)
+        if (other.name == name_to_compare && GetComponent<MeshRenderer>().enabled)
         {
             other.GetComponentInParent<AttachOnCollision_QR2>().Detach();
             path[0].x = transform.position.x;
@@ -23,7 +23,8 @@ public class EngineDrop : MonoBehaviour
             other.transform.DOPath(path, 0.5f, PathType.CatmullRom).OnComplete(() =>
             {
             });
-            // Hiding only the renderer leaves this trigger active for later entries.
+            // Hiding only the renderer leaves this trigger active; the hidden renderer makes it
+            // ignore later entries.
             GetComponent<MeshRenderer>().enabled = false;
         }
     }

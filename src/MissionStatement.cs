@@ -54,6 +54,7 @@ public class MissionStatement : MonoBehaviour {
 			// shrink the new panel.
 			CancelInvoke("Close");
 			panelMission.DOKill();
+			panelMission.GetComponent<RectTransform>().DOKill();
 			panelMission.DOFade(1,0.25f).OnComplete(()=>{
 				panelMission.GetComponent<RectTransform>().DOSizeDelta(max,0.75f);
 			});

@@ -33,7 +33,7 @@ public class MobileCran : MonoBehaviour
     float angle;
     float yAxis;
     Vector3 rodsize;
-    GameObject controls;
+    public GameObject controls;
 
     public string bodycontroll, RopeTrollycontroll, ropecontroll;
 
@@ -122,9 +122,7 @@ public class MobileCran : MonoBehaviour
                 m_fRopeExtension += Time.deltaTime * RopeExtensionSpeed;
                 break;
             case -1:
-                // Shortening speed is the difference of the two speeds, e.g. 2 and 0.5 shorten at
-                // 1.5 units per second.
-                m_fRopeExtension -= Time.deltaTime * (RopeExtensionSpeed - RopeShortenSpeed);
+                m_fRopeExtension -= Time.deltaTime * RopeShortenSpeed;
                 break;
         }
         if (Rope != null)

@@ -146,9 +146,7 @@ public class MobileCrane : MonoBehaviour
                 m_fRopeExtension += Time.deltaTime * RopeExtensionSpeed;
                 break;
             case -1:
-                // Shortening rate is RopeExtensionSpeed minus RopeShortenSpeed; if the two are
-                // equal the rope cannot shorten.
-                m_fRopeExtension -= Time.deltaTime * (RopeExtensionSpeed - RopeShortenSpeed);
+                m_fRopeExtension -= Time.deltaTime * RopeShortenSpeed;
                 break;
         }
         if (Rope != null)

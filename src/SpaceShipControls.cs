@@ -21,8 +21,8 @@ public class SpaceShipControls : MonoBehaviour
         audio = GetComponent<AudioSource>();
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
         state = CF2Input.GetAxis(gas);
 

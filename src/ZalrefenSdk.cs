@@ -38,7 +38,7 @@ public class ZalrefenSdk : MonoBehaviour
     private string bundleIdentifier;
 
     [Tooltip("Support Email Address")]
-    private string supportEmail;
+    public string supportEmail;
 
     [Tooltip("Android Store")]
     private AndroidStore androidStore;
@@ -218,6 +218,7 @@ public class ZalrefenSdk : MonoBehaviour
     {
         if (!initialized)
         {
+            bundleIdentifier = Application.identifier;
             if (androidStore == AndroidStore.Amazon)
             {
 

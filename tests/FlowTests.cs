@@ -42,6 +42,9 @@ public class FlowTests
         Assert.False(mission.active);
         Game.Run("click Briefing", "click Briefing");
         Assert.False(mission.active);
+        Game.Run("wait 0.3", "click Briefing", "wait 2");
+        Assert.Equal(1, mission.panelMission.alpha);
+        Assert.Equal(743, mission.panelMission.GetComponent<RectTransform>().sizeDelta.x);
     }
 
     [Fact]

@@ -83,6 +83,18 @@ public class MenuTests
         Assert.True(Game.Find("MainMenu").activeSelf);
         Game.Run("click MoreFun");
         Assert.Equal("URL opened: https://play.google.com/store/apps/developer?id=Example+Games", Host.Log.Last());
+        // A script that asks for Instance before the SDK's Awake gets the same URL.
+        Host.Reset();
+        string url = null;
+        Host.Register("Early", () =>
+        {
+            ZalrefenSdk sdk = new GameObject("ZalrefenSdk").AddComponent<ZalrefenSdk>();
+            sdk.adSequences = new AdSequence[0];
+            sdk.ZalrefenCrossPromo = new GameObject("ZalrefenCrossPromo");
+            url = ZalrefenSdk.Instance.RateUsURL();
+        });
+        Host.LoadScene("Early");
+        Assert.Equal("https://play.google.com/store/apps/details?id=com.company.app", url);
     }
 
     [Fact]

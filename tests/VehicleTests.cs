@@ -79,6 +79,14 @@ public class VehicleTests
         Assert.Equal(1 + 10 * 0.04f, c.cranRod.transform.localScale.y, 3);
         Assert.Equal(0.2f * c.RopeExtensionSpeed, c.Rope.m_fCurrentExtension, 3);
         Assert.Equal(0, Host.Errors);
+        Game.Level(5);
+        c = One<MobileCran>();
+        c.rope.SetActive(false);
+        Game.Run("wait 0.1");
+        Assert.False(c.rope.activeSelf);
+        Game.Run("wait 5");
+        Assert.True(c.rope.activeSelf);
+        Assert.Equal(0, Host.Errors);
     }
 
     [Fact] // Job 35
@@ -91,6 +99,8 @@ public class VehicleTests
         Assert.Equal(10 * c.speedX.x, Signed(c.lBow.localEulerAngles.x), 3);
         Assert.Equal(-10 * c.armspeed.z, c.arm2.localPosition.z, 3);
         Assert.Equal(0.2f * c.RopeExtensionSpeed, c.Rope.m_fCurrentExtension, 3);
+        Game.Run("axis L13.CraneRope -1", "wait 0.1");
+        Assert.Equal(0.2f * c.RopeExtensionSpeed - 0.1f * c.RopeShortenSpeed, c.Rope.m_fCurrentExtension, 3);
         Assert.Equal(0, Host.Errors);
     }
 
@@ -134,6 +144,10 @@ public class VehicleTests
         Assert.True(sound.isPlaying);
         Game.Run("wait 0.6");
         Assert.False(sound.isPlaying);
+        Game.Run("axis Vertical 1", "wait 0.2", "click Pause");
+        Vector3 velocity = ship.rb.velocity;
+        Game.Run("wait 1");
+        Assert.Equal(velocity, ship.rb.velocity);
         Assert.Equal(0, Host.Errors);
     }
 
@@ -180,6 +194,12 @@ public class VehicleTests
         Assert.Equal(hook.newtag, glass.tag);
         Game.Run("wait 0.1");
         Assert.Equal(hook.tagToAttach, glass.tag);
+        Assert.Equal(0, Host.Errors);
+        Game.Level(8);
+        Game.Get<AttachOnCollision_QR2>("L8.Hook").ropend = null;
+        Game.Run("wait 5", "enter L8.Hook L8.Glass", "click L8.Drop");
+        Assert.Equal(mass, Game.Get<Rigidbody>("L8.Glass").mass);
+        Assert.False(Game.Find("L8.Drop").activeSelf);
         Assert.Equal(0, Host.Errors);
     }
 
@@ -242,8 +262,8 @@ public class VehicleTests
         Assert.InRange(Held("CraneTrolley", -1, rod), c.minrod - 0.041f, c.minrod);
         Assert.Equal(c.Rope.ExtensibleLength, Held("CraneRope", 1, rope));
         Game.Run("axis CraneRope -1", "wait 0.5");
-        Assert.Equal(c.Rope.ExtensibleLength - 0.5f * (c.RopeExtensionSpeed - c.RopeShortenSpeed), rope(), 3);
-        Game.Run("wait 12", "axis CraneRope 1", "wait 0.5");
+        Assert.Equal(c.Rope.ExtensibleLength - 0.5f * c.RopeShortenSpeed, rope(), 3);
+        Game.Run("wait 15", "axis CraneRope 1", "wait 0.5");
         Assert.Equal(0.5f * c.RopeExtensionSpeed, rope(), 3);
         Assert.Equal(0, Host.Errors);
     }

@@ -31,10 +31,9 @@ namespace Level_2
             GameManager.instance.prog_size = 90;
             Controls.SetActive(true);
         }
-        void Update()
+        void FixedUpdate()
         {
-            // The torque is applied every frame in Update with Acceleration mode, so it ignores
-            // mass but depends on frame rate.
+            // The torque is applied every physics step with Acceleration mode, so it ignores mass.
             earth.AddTorque(earth.transform.up * CF2Input.GetAxis(axis) * force, ForceMode.Acceleration);
         }
     }

@@ -8,10 +8,11 @@ namespace Level_8{
 
 		public string OtherTag = "Picked";
 		void OnTriggerEnter(Collider other) {
-			// Every entry by a tagged collider calls PlaceGlass. This area itself stays active.
+			// The first entry by a tagged collider calls PlaceGlass, then the area disables itself.
 			if(other.CompareTag(OtherTag)){
 				Level8.instance.PlaceGlass();
 				arrow.SetActive(false);
+				this.gameObject.SetActive(false);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace level_11
 				other.transform.SetParent (pos.parent);
 				other.transform.DOLocalMove (pos.localPosition, 1);
 				other.transform.DOLocalRotate (pos.localEulerAngles, 1);
-				// The tag is kept, so each new entry calls Picked again.
+				// The tag is kept; Picked counts only the first entry.
 				Level11.instance.Picked ();
 			}
 		}
@@ -56,6 +56,8 @@ namespace level_11
 
 		public void Picked()
 		{
+			if (one) return;
+			one = true;
 			MissionStatement.instance.btnOpenBriefingDontAutoclose (Missions [1]);
 			pointer1.SetActive (false);
 			arrows.SetActive (true);
@@ -65,7 +67,8 @@ namespace level_11
 		void OnTriggerEnter(Collider other)
 		{
 			// Arrival takes control away from both the UI and the car controller.
-			if (other.CompareTag ("Player")) {
+			if (other.CompareTag ("Player") && one && !two) {
+				two = true;
 				GameManager.instance.Percentage ();
 				Controls.SetActive (false);
 				Vehicle.GetComponent<RCC_CarControllerV3> ().canControl = false;
