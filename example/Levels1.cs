@@ -126,7 +126,7 @@ public static partial class Levels
         area.AddComponent<particleStart>().part = Build.Obj("L2.Dust", area.transform).AddComponent<ParticleSystem>();
         Build.Body("L2.Truck", root, "Untagged", 10, 0, 10).AddComponent<PickObjects>();
         for (int i = 0; i < 3; i++)
-            Build.Obj("L2.Point" + (i + 1), root, -4 + 4 * i, 0, 16).AddComponent<Ponit>();
+            Build.Obj("L2.Point" + (i + 1), root, -4 + 4 * i, 0, 16).AddComponent<Point>();
     }
 
     // Level 3: the helicopter (thrust by SpaceShipControls on gas) lands its body on the pad.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using DG.Tweening;
 
-public class Ponit : MonoBehaviour {
+public class Point : MonoBehaviour {
 	public bool Assigned;
 	// Use this for initialization
 	void Start () {
