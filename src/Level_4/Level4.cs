@@ -46,14 +46,14 @@ namespace Level_4
                 Draggable.picked = null;
                 // The icon name must be an integer index into positions and camp_parts; any other
                 // name makes int.Parse throw.
-                int count = int.Parse(picked.name);
+                int index = int.Parse(picked.name);
                 // Each child slides to the matching child in positions, staggered by 0.1 s; the
                 // children must line up by index.
-                for (int i = 0; i < positions[count].childCount; i++)
+                for (int i = 0; i < positions[index].childCount; i++)
                 {
-                    camp_parts[count].GetChild(i).DOMove(positions[count].GetChild(i).position, time).
+                    camp_parts[index].GetChild(i).DOMove(positions[index].GetChild(i).position, time).
                         SetDelay(delay);
-                    camp_parts[count].GetChild(i).DORotate(positions[count].GetChild(i).eulerAngles, time).
+                    camp_parts[index].GetChild(i).DORotate(positions[index].GetChild(i).eulerAngles, time).
                         SetDelay(delay);
                     delay += add;
                 }

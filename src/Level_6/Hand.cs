@@ -13,13 +13,13 @@ public class Hand : MonoBehaviour
         {
             Transform trgt = other.transform;
             trgt.SetParent(transform);
-            trgt.DOLocalMove(this.pos.localPosition, .25f);
+            trgt.DOLocalMove(pos.localPosition, .25f);
             // Retagging to Picked means the same object will not be grabbed again by this hand.
             trgt.tag = "Picked";
-            // This local pos hides the pos field; the arrow goes 3 units above the drop point.
-            Vector3 pos = drop_pos.position;
-            pos.y += 3;
-            arrow.position = pos;
+            // The arrow goes 3 units above the drop point.
+            Vector3 arrowpos = drop_pos.position;
+            arrowpos.y += 3;
+            arrow.position = arrowpos;
             GameManager.instance.Percentage();
         }
     }

@@ -39,15 +39,15 @@ namespace Level_7{
 				if(picked.childCount > 0){
 					Transform LastParent = position[lastcount];
 					float speed = 0.5f;
-					float play =0;
+					float delay =0;
 					float inc = 0.1f;
 					for(int i =0; i < picked.childCount; i++){
 						// Children are matched to the slot's children by index, so the slot needs
 						// at least as many. Each child starts 0.1 s after the previous one.
-						picked.GetChild(i).DOScale(LastParent.GetChild(i).localScale,speed).SetDelay(play);
-						picked.GetChild(i).DOMove(LastParent.GetChild(i).position,speed).SetDelay(play);
-						picked.GetChild(i).DORotate(LastParent.GetChild(i).eulerAngles,speed).SetDelay(play);
-						play +=inc;
+						picked.GetChild(i).DOScale(LastParent.GetChild(i).localScale,speed).SetDelay(delay);
+						picked.GetChild(i).DOMove(LastParent.GetChild(i).position,speed).SetDelay(delay);
+						picked.GetChild(i).DORotate(LastParent.GetChild(i).eulerAngles,speed).SetDelay(delay);
+						delay +=inc;
 					}
 				}
 			});

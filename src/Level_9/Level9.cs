@@ -34,27 +34,27 @@ namespace Level_9{
 				if(picked.childCount > 0){
 					Transform LastParent = position[lastcount];
 					float speed = 0.5f;
-					float play =0;
+					float delay =0;
 					float inc = 0.1f;
 					for(int i =0; i < picked.childCount; i++){
-						picked.GetChild(i).DOMove(LastParent.GetChild(i).position,speed).SetDelay(play);
-						picked.GetChild(i).DORotate(LastParent.GetChild(i).eulerAngles,speed).SetDelay(play);
-						play +=inc;
+						picked.GetChild(i).DOMove(LastParent.GetChild(i).position,speed).SetDelay(delay);
+						picked.GetChild(i).DORotate(LastParent.GetChild(i).eulerAngles,speed).SetDelay(delay);
+						delay +=inc;
 					}
 					// This scale tween keeps the current scale and serves only as a timer. With 3
 					// children it lasts 0.3 + 0.5 = 0.8 s, 0.1 s after the last child ends.
 					// Progress is counted only when the load has children.
-					transform.DOScale(transform.localScale,play + speed).OnComplete(()=>{
+					transform.DOScale(transform.localScale,delay + speed).OnComplete(()=>{
 						GameManager.instance.Percentage();
 					});
 				}
 			});
 			if(count < pickables.Length - 1){
 				count++;
-				Vector3 pq = pickables[count].position;
+				Vector3 arrowpos = pickables[count].position;
 				// The arrow hovers 10 units above the next pickable.
-				pq.y +=10;
-				arrow.position = pq;
+				arrowpos.y +=10;
+				arrow.position = arrowpos;
 				// The next pickable's colliders are switched on only once the previous load has
 				// been dropped.
 				Collider[] cols = pickables[count].GetComponents<Collider>();

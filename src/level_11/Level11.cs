@@ -17,7 +17,7 @@ namespace level_11
 		public GameObject pointer1;
 		public GameObject arrows;
 		string pickedstone;
-		bool one = false, two = false;
+		bool picked = false, arrived = false;
 
 		void Start()
 		{
@@ -39,8 +39,8 @@ namespace level_11
 
 		public void Picked()
 		{
-			if (one) return;
-			one = true;
+			if (picked) return;
+			picked = true;
 			MissionStatement.instance.btnOpenBriefingDontAutoclose (Missions [1]);
 			pointer1.SetActive (false);
 			arrows.SetActive (true);
@@ -50,8 +50,8 @@ namespace level_11
 		void OnTriggerEnter(Collider other)
 		{
 			// Arrival takes control away from both the UI and the car controller.
-			if (other.CompareTag ("Player") && one && !two) {
-				two = true;
+			if (other.CompareTag ("Player") && picked && !arrived) {
+				arrived = true;
 				GameManager.instance.Percentage ();
 				Controls.SetActive (false);
 				Vehicle.GetComponent<RCC_CarControllerV3> ().canControl = false;
