@@ -27,7 +27,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 	public string newtag;
     GameManager GM;
 	public bool oldtag = true;
-	bool rigidbody;
+	bool hadRigidbody;
 	public bool add_rigidbody = true;
 	public bool change_layer = true;
     public bool addnew_rigidboy;
@@ -81,7 +81,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 	public void Detach()
 	{
 		picked.transform.SetParent(parent.transform);
-		if(rigidbody && add_rigidbody)
+		if(hadRigidbody && add_rigidbody)
 		{
 			picked.AddComponent<Rigidbody>();
 			picked.GetComponent<Rigidbody>().mass=mass;
@@ -114,7 +114,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 			ropend.GetComponent<Rigidbody>().mass=ropemass;
 		}
 		
-		if((bool)btnDrop)
+		if(btnDrop)
 		{
 			btnDrop.SetActive(false);
 		}
@@ -170,12 +170,12 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 					
 					// With its body removed, the object just follows this transform as a child.
 					Destroy(picked.GetComponent<Rigidbody>());
-					rigidbody = true;
+					hadRigidbody = true;
 					
 				}
 				else
 				{
-					rigidbody = false;
+					hadRigidbody = false;
 				}
 				if(disbale_colliders)
 				{
@@ -196,7 +196,7 @@ public class AttachOnCollision_QR2 : MonoBehaviour {
 			
 					picked.transform.parent = transform;
 
-			if((bool)btnDrop)
+			if(btnDrop)
 				{
 					btnDrop.SetActive(true);
 				}

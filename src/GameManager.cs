@@ -24,7 +24,7 @@ public class GameManager : MonoBehaviour
 
     public LevelManager levelManager;
     public Slider progress;
-    int no = 0;
+    int steps = 0;
     public float prog_size, prog;
     public GameObject[] controls;
     public AudioClip interior, exterior,mainmenu;
@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
     public static GameManager instance;
     public AudioSource audiosource;
     GameObject music;
-    Vector3 rot = new Vector3(0, 0, -180), zero = Vector3.zero, strenght = new Vector3(1.2f, 1.2f, 1);
+    Vector3 rot = new Vector3(0, 0, -180), zero = Vector3.zero, strength = new Vector3(1.2f, 1.2f, 1);
 
     void Start()
     {
@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
         audiosource = GetComponent<AudioSource>();
         
        
-        no = 0;
+        steps = 0;
 
 
     }
@@ -270,7 +270,7 @@ public class GameManager : MonoBehaviour
     {
         // Restarts itself on completion, so each hand shakes forever, even while paused, with a
         // new random delay of 0 to 1 second each round.
-        hand.DOShakeScale(0.5f, strenght, 10, 90, true).OnComplete(delegate { HandShake(hand); }).SetUpdate(true).SetDelay(Random.Range(0, 1.0f));
+        hand.DOShakeScale(0.5f, strength, 10, 90, true).OnComplete(delegate { HandShake(hand); }).SetUpdate(true).SetDelay(Random.Range(0, 1.0f));
        
     }
 
@@ -295,9 +295,9 @@ public class GameManager : MonoBehaviour
 
     public void Percentage()
     {
-        no++;
+        steps++;
         // With prog_size 4, successive calls give 0.25, 0.5, 0.75 and 1.
-        prog = (float)no / prog_size;
+        prog = steps / prog_size;
         progress.DOValue(prog, 2).OnComplete(delegate
         {
             if (progress.value >= 1)
