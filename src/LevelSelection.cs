@@ -33,7 +33,7 @@ public class LevelSelection : MonoBehaviour
 	public Sprite[] multipleLockSprite;
 	private int current_car;
 	Vector3 up=new Vector3(0,0,180);
-	Vector3 down=new Vector3(0,0,0);
+	Vector3 down=Vector3.zero;
 	float max=150;
 	int levels_unlocked;
 	float position=0;

@@ -246,7 +246,7 @@ public class ZalrefenSdk : MonoBehaviour
             }
 
             // Parented under this object so the cross-promo survives scene loads along with it.
-            GameObject _ZalrefenCrossPromo = Instantiate(ZalrefenCrossPromo, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject _ZalrefenCrossPromo = Instantiate(ZalrefenCrossPromo, Vector3.zero, Quaternion.identity);
             _ZalrefenCrossPromo.transform.SetParent(transform);
             crossPromo = _ZalrefenCrossPromo.GetComponentInChildren<CrossPromo>();
 
@@ -257,7 +257,7 @@ public class ZalrefenSdk : MonoBehaviour
             AppLovin.InitializeSdk();
             // AppLovin events are addressed to this GameObject by name, which is how
             // onAppLovinEventReceived gets them, so the object must keep that name.
-            AppLovin.SetUnityAdListener(gameObject.name.ToString());
+            AppLovin.SetUnityAdListener(gameObject.name);
 
 
             if (admobBanner)
@@ -432,10 +432,9 @@ public class ZalrefenSdk : MonoBehaviour
 
     bool showZalrefenInterstitial() {
 
-        bool result = true;
         crossPromo.showZalrefenAds();
 
-        return result;
+        return true;
     }
 
     void initializeAdmobInterstitial()
@@ -473,8 +472,7 @@ public class ZalrefenSdk : MonoBehaviour
 
     bool ShowAdmobInterstitial()
     {
-        bool result = true;
-        result = adMob.ShowInterstitial();
+        bool result = adMob.ShowInterstitial();
         // The next interstitial is requested right after each show attempt, whether or not one was
         // shown, so the following call has one loading.
         adMob.RequestInterstitial(admobInterstitialID);
@@ -484,8 +482,7 @@ public class ZalrefenSdk : MonoBehaviour
 
     bool ShowAdmobHouseInterstitial()
     {
-        bool result = true;
-        result = adMob.ShowHouseInterstitial();
+        bool result = adMob.ShowHouseInterstitial();
         // Same reload-after-show pattern as the regular interstitial.
         adMob.RequestHouseInterstitial(admobHouseInterstitialID);
         return result;
@@ -556,17 +553,7 @@ public class ZalrefenSdk : MonoBehaviour
 
     public bool isUnityRewardedAvailable()
     {
-        bool available = true;
-        if (UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo"))
-        {
-            available = true;
-        }
-        else
-        {
-            available = false;
-        }
-
-        return available;
+        return UnityEngine.Advertisements.Advertisement.IsReady("rewardedVideo");
     }
 
     public bool ShowUnityRewardedAd()

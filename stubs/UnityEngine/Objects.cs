@@ -54,14 +54,14 @@ namespace UnityEngine
             t.gameObject.keep = true;
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            GameObject copy = ((GameObject)original).Clone(null);
+            GameObject copy = (original as GameObject).Clone(null);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             copy.Refresh();
-            return copy;
+            return (T)(Object)copy;
         }
 
         public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
