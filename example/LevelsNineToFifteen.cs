@@ -10,7 +10,7 @@ public static partial class Levels
         Level_9.Level9 level = Build.Obj("L9.Level", root).AddComponent<Level_9.Level9>();
         level.Missions = new[] { "Lift each load with the crane hook and drop it on its marked spot." };
         level.Controls = Controls("L9", root);
-        level.hook = Hook2("L9.Hook", Build.Obj("L9.Crane", root, 0, 12, 0).transform, level.Controls, "Pickable");
+        level.hook = Hook("L9.Hook", Build.Obj("L9.Crane", root, 0, 12, 0).transform, level.Controls, "Pickable");
         level.hook._OnAttach.AddListener(level.onPick);
         level.pickables = new Transform[2];
         level.position = new Transform[2];
@@ -44,7 +44,7 @@ public static partial class Levels
         arm.Left = arm.Front = 2;
         arm.Right = arm.Back = -2;
         arm.radius = 2.5f;
-        Hook2("L9.ArmHook", arm.hand, level.Controls, "Part");
+        Hook("L9.ArmHook", arm.hand, level.Controls, "Part");
         Transform rack = Build.Obj("L9.PartsRack", root, 38, 0, 3).transform, car = Build.Obj("L9.Car", root, 42, 0, 3).transform;
         int n = 0;
         GameObject Slot(string part)
@@ -67,7 +67,7 @@ public static partial class Levels
         level_10.Level10 level = Build.Obj("L10.Level", root).AddComponent<level_10.Level10>();
         level.Missions = new[] { "Drive the truck to the launch pad." };
         level.Controls = Controls("L10", root);
-        level.camera = Camera2("L10.Camera", root, Car2("L10.Truck", root, "Player", 0, 0, true).transform);
+        level.camera = FollowCamera("L10.Camera", root, Car("L10.Truck", root, "Player", 0, 0, true).transform);
         level._rocketpad = Build.Obj("L10.EmptyPad", root, 0, 0, 100);
         Build.Trigger("L10.Pad", level._rocketpad.transform).AddComponent<level_10.DropArea>();
         level.rocketpad = Build.Inactive("L10.RocketPad", root, 0, 0, 100);
@@ -91,8 +91,8 @@ public static partial class Levels
         level_11.Level11 level = Build.Trigger("L11.Warehouse", root, 0, 0, 80).AddComponent<level_11.Level11>();
         level.Missions = new[] { "Drive the forklift to the pallet and pick it up.", "Bring the pallet into the warehouse." };
         level.Controls = Controls("L11", root);
-        level.Vehicle = Fork2("L11", root);
-        level.camera1 = Camera2("L11.Camera", root, null);
+        level.Vehicle = Forklift("L11", root);
+        level.camera1 = FollowCamera("L11.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
         level.pointer1 = Build.Obj("L11.Pointer", root, 0, 3, 30);
         level.arrows = Build.Inactive("L11.Arrows", root);
@@ -106,8 +106,8 @@ public static partial class Levels
         level.gameObject.AddComponent<SphereCollider>().isTrigger = true;
         level.Missions = new[] { "Drive the forklift to the site.", "Pick up the bridge planks.", "Bring the planks to the river bank." };
         level.Controls = Controls("L12", root);
-        level.Vehicle = Fork2("L12", root);
-        level.cam = Camera2("L12.Camera", root, null);
+        level.Vehicle = Forklift("L12", root);
+        level.cam = FollowCamera("L12.Camera", root, null);
         level.cam.Motors.Add(new OrbitFollowMotor());
         level.cam.Motors.Add(new SplineMotor());
         level.progressbar = (RectTransform)Scenes.Progress.transform;
@@ -132,14 +132,14 @@ public static partial class Levels
         level.Missions = new[] { "Load the pillars on the truck with the crane, drive them over and unload them with the second crane." };
         level.Controls = Controls("L13", root);
         level.MCraneControls = Controls("L13.Crane", root);
-        level.camera1 = Camera2("L13.Camera", root, null);
+        level.camera1 = FollowCamera("L13.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
-        string[] axes = CraneAxes2("L13");
-        level.MCrane1 = Crane2("L13.Crane1", root, 0, level.MCraneControls, axes);
-        level.MCrane2 = Crane2("L13.Crane2", root, 150, level.MCraneControls, axes);
+        string[] axes = MobileCraneAxes("L13");
+        level.MCrane1 = MobileCraneHook("L13.Crane1", root, 0, level.MCraneControls, axes);
+        level.MCrane2 = MobileCraneHook("L13.Crane2", root, 150, level.MCraneControls, axes);
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
         level.Vehicle3 = level.MCrane2.GetComponentInParent<MobileCrane>().gameObject;
-        level.Vehicle2 = Car2("L13.Truck", root, "Player", 10, 0, false);
+        level.Vehicle2 = Car("L13.Truck", root, "Player", 10, 0, false);
         level.pointer1 = Build.Inactive("L13.Pointer1", root);
         level.pointer2 = Build.Inactive("L13.Pointer2", root);
         level.arrows = Build.Inactive("L13.Arrows", root);
@@ -151,9 +151,9 @@ public static partial class Levels
             level.pillars[i] = Build.Body("L13.Pillar" + (i + 1), yard, "Pickable", i).transform;
             level.pillars[i].gameObject.AddComponent<Rigidbody>().mass = 500;
         }
-        Pillars2(Build.Trigger("L13.TruckBed", level.Vehicle2.transform, 0, 1), "L13.TruckSlot", level.MCrane1,
+        PillarSlots(Build.Trigger("L13.TruckBed", level.Vehicle2.transform, 0, 1), "L13.TruckSlot", level.MCrane1,
             Build.Obj("L13.PickArrow", root, -10, 3, 10), Build.Inactive("L13.DropArrow", root, 10, 3, 0));
-        Pillars2(level.pillarsplace, "L13.PlaceSlot", level.MCrane2, level.pointer1, level.pointer2);
+        PillarSlots(level.pillarsplace, "L13.PlaceSlot", level.MCrane2, level.pointer1, level.pointer2);
     }
 
     // Level 14: the crane's load entering the site lays the base plates and boundaries.
@@ -162,9 +162,9 @@ public static partial class Levels
         Level14.Level14 level = Build.Trigger("L14.Site", root, 0, 0, 30).AddComponent<Level14.Level14>();
         level.Missions = new[] { "Bring the base plates and boundaries to the site with the crane." };
         level.Controls = Controls("L14", root);
-        level.MCrane1 = Crane2("L14.Crane", root, 0, level.Controls, CraneAxes2("L14"));
+        level.MCrane1 = MobileCraneHook("L14.Crane", root, 0, level.Controls, MobileCraneAxes("L14"));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
-        level.camera1 = Camera2("L14.Camera", root, null);
+        level.camera1 = FollowCamera("L14.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
         level.pointer1 = Build.Obj("L14.Pointer", root, 0, 5, 30);
         Transform load = Build.Body("L14.Load", Build.Obj("L14.Stock", root, 10, 0, 10).transform, "Pickable").transform;
@@ -181,9 +181,9 @@ public static partial class Levels
         level_15.Level15 level = Build.Trigger("L15.Site", root, 0, 0, 30).AddComponent<level_15.Level15>();
         level.Missions = new[] { "Bring the walls and roof to the site with the crane." };
         level.Controls = Controls("L15", root);
-        level.MCrane1 = Crane2("L15.Crane", root, 0, level.Controls, CraneAxes2("L15"));
+        level.MCrane1 = MobileCraneHook("L15.Crane", root, 0, level.Controls, MobileCraneAxes("L15"));
         level.Vehicle1 = level.MCrane1.GetComponentInParent<MobileCrane>().gameObject;
-        level.camera1 = Camera2("L15.Camera", root, null);
+        level.camera1 = FollowCamera("L15.Camera", root, null);
         level.progressbar = (RectTransform)Scenes.Progress.transform;
         level.pointer1 = Build.Obj("L15.Pointer", root, 0, 5, 30);
         Transform load = Build.Body("L15.Load", Build.Obj("L15.Stock", root, 10, 0, 10).transform, "Pickable").transform;
@@ -195,14 +195,14 @@ public static partial class Levels
         level.roofpos = Build.Points("L15.RoofSlot", house, 2, 0, 3);
     }
 
-    static CameraController Camera2(string name, Transform root, Transform anchor)
+    static CameraController FollowCamera(string name, Transform root, Transform anchor)
     {
         CameraController camera = Build.Obj(name, root, 0, 10, -20).AddComponent<CameraController>();
         camera.Anchor = anchor;
         return camera;
     }
 
-    static GameObject Car2(string name, Transform root, string tag, float x, float z, bool control)
+    static GameObject Car(string name, Transform root, string tag, float x, float z, bool control)
     {
         GameObject car = Build.Body(name, root, tag, x, 0, z);
         car.AddComponent<RCC_CarControllerV3>().canControl = control;
@@ -210,9 +210,9 @@ public static partial class Levels
     }
 
     /// <summary>A forklift (the player's car) whose fork trigger takes a pickable onto its slot.</summary>
-    static GameObject Fork2(string prefix, Transform root)
+    static GameObject Forklift(string prefix, Transform root)
     {
-        GameObject forklift = Car2(prefix + ".Forklift", root, "Player", 0, 0, true);
+        GameObject forklift = Car(prefix + ".Forklift", root, "Player", 0, 0, true);
         GameObject fork = Build.Trigger(prefix + ".Fork", forklift.transform, 0, 0.5f, 2);
         Transform slot = Build.Obj(prefix + ".ForkSlot", fork.transform, 0, 0.3f, 0.5f).transform;
         if (prefix == "L11") fork.AddComponent<level_11.ForkHand>().pos = slot;
@@ -221,7 +221,7 @@ public static partial class Levels
     }
 
     /// <summary>A crane hook on a rope end; its drop button sits in the controls. Dropped loads stay unpickable.</summary>
-    static AttachOnCollision_QR2 Hook2(string name, Transform parent, GameObject controls, string tag)
+    static AttachOnCollision_QR2 Hook(string name, Transform parent, GameObject controls, string tag)
     {
         GameObject end = Build.Obj(name + ".RopeEnd", parent);
         end.AddComponent<Rigidbody>().mass = 50;
@@ -236,15 +236,15 @@ public static partial class Levels
     }
 
     /// <summary>The input axes of the crane controls: body yaw, boom pitch, telescopic arm, rope.</summary>
-    static string[] CraneAxes2(string prefix)
+    static string[] MobileCraneAxes(string prefix)
     {
         return new[] { prefix + ".CraneBody", prefix + ".CraneBoom", prefix + ".CraneArm", prefix + ".CraneRope" };
     }
 
     /// <summary>A mobile crane vehicle (body, boom, two telescopic arms, rope) on those axes, holding a hook; returns the hook.</summary>
-    static AttachOnCollision_QR2 Crane2(string name, Transform root, float z, GameObject controls, string[] axes)
+    static AttachOnCollision_QR2 MobileCraneHook(string name, Transform root, float z, GameObject controls, string[] axes)
     {
-        GameObject vehicle = Car2(name, root, "Untagged", -5, z, true);
+        GameObject vehicle = Car(name, root, "Untagged", -5, z, true);
         MobileCrane crane = vehicle.AddComponent<MobileCrane>();
         crane.control = true;
         crane.audBody = vehicle.AddComponent<AudioSource>();
@@ -269,13 +269,13 @@ public static partial class Levels
         crane.armspeed = new Vector3(0, 0, 0.05f);
         crane.RopeExtensionSpeed = 2;
         crane.RopeShortenSpeed = 2;
-        AttachOnCollision_QR2 hook = Hook2(name + ".Hook", crane.rope.transform, controls, "Pickable");
+        AttachOnCollision_QR2 hook = Hook(name + ".Hook", crane.rope.transform, controls, "Pickable");
         crane.position = hook.transform;
         return hook;
     }
 
     /// <summary>Four pillar slots on the trigger, filled by the rope's drops.</summary>
-    static void Pillars2(GameObject trigger, string slots, AttachOnCollision_QR2 rope, GameObject pick, GameObject drop)
+    static void PillarSlots(GameObject trigger, string slots, AttachOnCollision_QR2 rope, GameObject pick, GameObject drop)
     {
         Level_13.LoadPillars load = trigger.AddComponent<Level_13.LoadPillars>();
         load.pos = Build.Points(slots, trigger.transform, 4);
