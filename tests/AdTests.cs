@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-/// <summary>Job 15: the SDK's ad sequences, failovers, AppLovin's reload, rewarded results.</summary>
+/// <summary>The SDK's ad sequences, failovers, AppLovin's reload, rewarded results.</summary>
 public class AdTests
 {
     static ZalrefenSdk Menu()

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 8 to 12 and 14: level start, briefing, pause, completion, Next / Replay / MainMenu,
+/// <summary>Level start, briefing, pause, completion, Next / Replay / MainMenu,
 /// feedback; and GameManager's rules: the unlock rule, first-wins, Next on the last level.</summary>
 public class FlowTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 17 to 31: each level played through with the start's commands to completion, plus its own result.</summary>
+/// <summary>Each level played through with the start's commands to completion, plus its own result.</summary>
 public class LevelTests
 {
     static GameManager gm { get { return GameManager.instance; } }

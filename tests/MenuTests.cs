@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 7 and 16: the splash, the main menu, level selection, music and skybox.</summary>
+/// <summary>The splash, the main menu, level selection, music and skybox.</summary>
 public class MenuTests
 {
     static void Menu()

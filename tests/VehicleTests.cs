@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Car = RCC_CarControllerV3;
 
-/// <summary>Jobs 13 and 32 to 42 (game-over trigger, driving, vehicle controls, crane hooks, car-part slots, pick check) and the limits and checks they rest on.</summary>
+/// <summary>The game-over trigger, driving, vehicle controls, crane hooks, car-part slots, the pick check, and the limits and checks they rest on.</summary>
 public class VehicleTests
 {
     static GameManager gm { get { return GameManager.instance; } }
@@ -23,7 +23,7 @@ public class VehicleTests
         return reached;
     }
 
-    [Fact] // Job 13
+    [Fact]
     public void OnlyThePlayerEnteringTheCliffEndsTheGameAndALaterCompletionShowsNothing()
     {
         Game.Level(1);
@@ -44,7 +44,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 32
+    [Fact]
     public void AxesDriveThePlayersCarAndANewlySpawnedPlayerCarIsPickedUp()
     {
         Game.Level(1);
@@ -58,7 +58,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 33
+    [Fact]
     public void BulldozerAxesTiltArmAndHand()
     {
         Game.Level(2);
@@ -69,7 +69,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 34
+    [Fact]
     public void TowerCraneAxesTurnTheBodyRunTheTrolleyAndPayOutRope()
     {
         Game.Level(5);
@@ -89,7 +89,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 35
+    [Fact]
     public void MobileCraneAxesTurnPitchExtendAndPayOut()
     {
         Game.Level(13);
@@ -104,7 +104,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 36
+    [Fact]
     public void PalletJackButtonAndAxisMoveTheFork()
     {
         Game.Level(6);
@@ -117,7 +117,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 37
+    [Fact]
     public void RobotArmAxesMoveTheHandOnThreeAxes()
     {
         Game.Level(9);
@@ -128,7 +128,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 38
+    [Fact]
     public void ShipGasPushesWithParticlesAndSoundThatFadesAndStopsOnRelease()
     {
         Game.Level(3);
@@ -151,7 +151,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 39
+    [Fact]
     public void RollerEasesTowardItsGuideAndWheelsTurnEachFrame()
     {
         Game.Level(5);
@@ -169,7 +169,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 40
+    [Fact]
     public void HookPicksItsTagAndDropGivesTheLoadBackWithItsMassAndTag()
     {
         Game.Level(8);
@@ -203,7 +203,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Theory] // Job 41
+    [Theory]
     [InlineData("Bonet", true)]
     [InlineData("Door", false)]
     [InlineData("Engine", true)]
@@ -225,7 +225,7 @@ public class VehicleTests
         Assert.Equal(0, Host.Errors);
     }
 
-    [Fact] // Job 42
+    [Fact]
     public void ALoaderHitIsMissionDoneAnythingElseMissionFailed()
     {
         Game.Level(2);
